@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using HPRO.SDIG.HProApp;
+
+namespace RALRAREX.Common
+{
+    /// <summary>
+    /// Gathers edits into one group. Nested Start and Finish calls share a single instance through
+    /// a reference count.
+    /// </summary>
+    public class UndoGroupProperty
+    {
+        static UndoGroupProperty instance = null;
+        static int ReferenceCount = 0;
+
+        static internal UndoGroupProperty Instance
+        {
+            get { return instance; }
+        }
+
+        static public void Start()
+        {
+            // Only the outermost Start creates the instance; nested calls only raise the count.
+            if ((ReferenceCount++) == 0)
+            {
+                if (instance != null)
+                    throw new Exception("RALRAREX.Soundweb.UndoGroupProperty not null");
+                instance = new UndoGroupProperty();
+            }
+        }
+
+        /// <summary>
+        /// Replays every buffer in list order, all in the same direction.
+        /// </summary>
+        static private void PerformUndo(bool undo, ushort id, Object data, Object misc)
+        {
+            List<UndoBuffer> lst = data as List<UndoBuffer>;
+            foreach (UndoBuffer buf in lst)
+            {
+                UndoProperty.PerformUndo(undo, id, buf, null);
+            }
+        }
+
+
+        static public void Finish()
+        {
+            // Only the outermost Finish closes the group. It refreshes the grid if anything was
+            // recorded, then drops the instance.
+            if ((--ReferenceCount) == 0)
+            {
+                if (Instance.Collection.Count > 0)
+                {
+                    HProApplication.PropertyGrid.Refresh();
+                }
+                instance = null;
+            }
+        }
+
+        List<UndoBuffer> Collection = new List<UndoBuffer>();
+        internal void AddBuffer(UndoBuffer buf)
+        {
+            Collection.Add(buf);
+        }
+    }
+}

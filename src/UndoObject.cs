@@ -1,0 +1,99 @@
+using System.Xml;
+using System.Windows.Forms;
+using System.IO;
+
+using HPRO.SDIG.HProApp;
+
+namespace RALRAREX.Common
+{
+	/// <summary>
+	/// Holds XML snapshots of one object so a later undo or redo can reload its state through
+	/// FromXml.
+	/// </summary>
+	public class UndoObject
+	{
+		public interface IUndoObject
+		{
+			void ToXml(XmlTextWriter w);
+			void FromXml(XmlTextReader r);
+		}
+		public delegate void UndoRedoHandler(bool undo);
+
+		public static event UndoRedoHandler UndoRedoEvent; 
+
+		private IUndoObject _Object;
+		private MemoryStream UndoStream = new MemoryStream();
+		private MemoryStream RedoStream = new MemoryStream();
+ 
+		/// <summary>
+		/// The starting state is captured at once, so the undo stream always holds the state the
+		/// object had when wrapped.
+		/// </summary>
+		public UndoObject(IUndoObject obj)
+		{	
+			_Object = obj;			
+			MarkForUndo(UndoStream);
+		}
+		public UndoObject()
+		{
+		}
+
+		public void ObjectChanged()
+		{	
+			// The current state goes into the redo stream; the undo stream keeps the state
+			// captured at construction.
+			MarkForUndo(RedoStream);
+			CreateUndo();
+		}
+
+		private static void PerformUndo(bool undo, ushort id, object data, object misc)
+		{
+			UndoObject o = data as UndoObject;
+			MemoryStream stream = null;
+
+			if (undo)
+				stream = o.UndoStream;
+			else
+				stream = o.RedoStream;
+
+			// GetBuffer works even after the stream was closed, which MarkForUndo always does, so
+			// a fresh stream over the buffer is needed to read it back.
+			MemoryStream newStream = new MemoryStream(stream.GetBuffer());
+			newStream.Position = 0;
+			
+			XmlTextReader reader = new XmlTextReader(newStream);
+			o._Object.FromXml(reader);
+
+			// Refresh Property Grid (if necessary)
+			IHProPropertyGrid pg = HProApplication.PropertyGrid; 
+			// Only the grid showing this object is refreshed, so other selections are left alone.
+			if ((pg != null) && (pg.SelectedObject == o._Object))
+			{
+				// Refresh the property grid since this object is selected
+				pg.Refresh();
+			}
+
+			// Copying the event to a local first means an unsubscribe between the null check and
+			// the call cannot cause a null call.
+			UndoRedoHandler handler = UndoRedoEvent;
+			if (handler != null)
+				handler(undo);
+		}
+
+		private void MarkForUndo(MemoryStream Stream)
+		{
+			XmlTextWriter writer = new XmlTextWriter(Stream, null);
+
+			_Object.ToXml(writer);
+
+			writer.Close();
+			// Closing the stream makes it unusable for further writes; only its buffer is read
+			// afterwards.
+			Stream.Close();
+		}
+	
+		private void CreateUndo()
+		{
+		}
+	}
+}
