@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using HPRO.VALRIBEX.Storage;
+using HPRO.SDIG.Storage;
 
 namespace RALRAREX.Common
 {
@@ -89,13 +89,13 @@ namespace RALRAREX.Common
 		/// Parses text for one control; a control with unit strings takes a string match, binary
 		/// controls always give 0, and percentages scale across the control's own Min..Max.
 		/// </summary>
-		public static long lStringToSV(string strAES, HPRO.VALRIBEX.Storage.StateVariable cControl)
+		public static long lStringToSV(string strAES, SoundwebStateVariable cControl)
 		{
 			long lSVOUT;
 
 			// An exact substring match wins first, so "Medium" in "Medium ms" selects that entry
 			// before any fuzzy matching.
-			if (cControl.UnitStrings.GetLength(0) > 0)
+			if (cControl.UnitStrings != null && cControl.UnitStrings.GetLength(0) > 0)
 			{
 				for (lSVOUT = (int)cControl.Min; lSVOUT <= (int)cControl.Max; lSVOUT++)
 				{
@@ -172,9 +172,9 @@ namespace RALRAREX.Common
 			string strNumber = "";
 			double dValue = 0.0;
 
-			// Words that stand for infinity, out or notch skip the digit parse, so the special
-			// cases below keep a numeric value of 0.
-			if (strTemp.Contains("∞") || strTemp.Contains(strOut) || strTemp.Contains("notch") || strTemp.Contains("inf"))
+			// Words that stand for infinity, out or notch, and dotted IP addresses, skip the digit
+			// parse, so the special cases below keep a numeric value of 0.
+			if (strTemp.Contains("∞") || strTemp.Contains(strOut) || strTemp.Contains("notch") || strTemp.Contains("inf") || (ClassID == SVClassID.SVClassIPAddress))
 			{
 				dValue = 0.0;
 			}
@@ -716,9 +716,8 @@ namespace RALRAREX.Common
 					break;
 
 				case SVClassID.SVClassIPAddress:
-					// The first byte is the low byte. ulStringToIP shifts its first octet to the
-					// top, so the two directions use opposite byte orders.
-					strAES = string.Format("{0}.{1}.{2}.{3}", (byte)((svValue >> 0) & 0xFF), (byte)((svValue >> 8) & 0xFF), (byte)((svValue >> 16) & 0xFF), (byte)((svValue >> 24) & 0xFF));
+					// The first octet is the high byte, as ulStringToIP places it.
+					strAES = string.Format("{0}.{1}.{2}.{3}", (byte)((svValue >> 24) & 0xFF), (byte)((svValue >> 16) & 0xFF), (byte)((svValue >> 8) & 0xFF), (byte)((svValue >> 0) & 0xFF));
 					break;
 
 				case SVClassID.SVClassRealTimeClock:
@@ -758,7 +757,7 @@ namespace RALRAREX.Common
 		/// Dispatches on the control's own metadata before falling back to the class-based
 		/// formatter.
 		/// </summary>
-		public static void vSVToString(HPRO.VALRIBEX.Storage.StateVariable cControl, out string strAES, long svValue, bool bShort, int nDecimalPlaces) 
+		public static void vSVToString(SoundwebStateVariable cControl, out string strAES, long svValue, bool bShort, int nDecimalPlaces) 
 		{
 			strAES = "";
 			if (cControl.ClassID == (int)SVClassID.SVClassBinary)
@@ -800,7 +799,7 @@ namespace RALRAREX.Common
 			}
 			else
 			{
-				vSVToString(svValue, (HPRO.VALRIBEX.Storage.SVClassID)cControl.ClassID, bShort, out strAES, nDecimalPlaces);
+				vSVToString(svValue, (SVClassID)cControl.ClassID, bShort, out strAES, nDecimalPlaces);
 			}
 		}
 

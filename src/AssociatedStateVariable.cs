@@ -1,6 +1,6 @@
-using HPRO.VALRIBEX.Controls;
-using HPRO.VALRIBEX.Networking;
-using HPRO.VALRIBEX.Storage;
+using HPRO.SDIG.Controls;
+using HPRO.SDIG.Networking;
+using HPRO.SDIG.Storage;
 
 namespace RALRAREX.Common
 {
@@ -23,7 +23,7 @@ namespace RALRAREX.Common
         private ushort svId;
         private StateVariable stateVariable;
 
-        public HPRO.VALRIBEX.Networking.IQNetAddress IqNetAddress
+        public HPRO.SDIG.Networking.IQNetAddress IqNetAddress
         {
             get
             {
@@ -88,7 +88,7 @@ namespace RALRAREX.Common
         {
             if (ControlLinkManager.Instance != null)
             {
-                HPRO.VALRIBEX.Storage.Object obj = ControlLinkManager.Instance.Object(IqNetAddress);
+                HPRO.SDIG.Storage.Object obj = ControlLinkManager.Instance.Object(IqNetAddress);
                 if (obj != null)
                 {
                     // Leaves the previous binding in place when there is no manager or no object

@@ -325,6 +325,7 @@ namespace RALRAREX.Common
         SVClassTimeSpan = 913,
         SVClassPercentageControl = 914,
         SVClassTemperature = 915,
+        SVClassBinary = 916,
     }
 }
 

@@ -274,6 +274,32 @@ namespace RALRAREX.Common
             return returnValue;
         }
         /// <summary>
+        /// Records the line taken by the control just placed and moves past it
+        /// </summary>
+        /// <remarks>Each offset along the stacking axis that the control and one spacing after it
+        /// cover keeps the farthest edge reached there plus one spacing. Centered placement takes
+        /// the whole maxGrid cell.</remarks>
+        /// <param name="lr"></param>
+        /// <param name="subCtrl"></param>
+        /// <param name="controlLine"></param>
+        /// <param name="curLocation"></param>
+        /// <param name="maxGrid"></param>
+        protected void AdjustControlLine(LayoutRules lr, Control subCtrl, ref Dictionary<int, int> controlLine,
+            ref Point curLocation, Point maxGrid)
+        {
+            Size cell = (lr.ControlPlacement == eControlPlacement.Centered) ? new Size(maxGrid) : subCtrl.Size;
+            bool columns = (lr.ControlOrder == eControlOrder.Columns);
+            int leading = columns ? curLocation.Y : curLocation.X;
+            int trailing = leading + (columns ? cell.Height : cell.Width);
+            int farEdge = (columns ? curLocation.X + cell.Width : curLocation.Y + cell.Height) + lr.ControlSpacing;
+            for (int i = leading; i < trailing + lr.ControlSpacing; i++)
+            {
+                if (!controlLine.ContainsKey(i) || controlLine[i] < farEdge) controlLine[i] = farEdge;
+            }
+            if (columns) curLocation.Y = trailing + lr.ControlSpacing;
+            else curLocation.X = trailing + lr.ControlSpacing;
+        }
+        /// <summary>
         /// gathers a list of controls and sizes
         /// </summary>
         /// <param name="mainContainer"></param>

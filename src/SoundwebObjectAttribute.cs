@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using HPRO.SDIG.Controls;
-using HPRO.SDIG.DataStore;
 using HPRO.SDIG.GraphicsControls;
 
 namespace RALRAREX.Common

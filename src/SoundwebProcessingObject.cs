@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using HPRO.SDIG.Storage;
 using HPRO.SDIG.AES70.Synthesis;
-using HPRO.SDIG.NativeSynthesis;
 using HPRO.SDIG.HProApp;
 using HPRO.SDIG.Controls;
 using HPRO.SDIG.Networking;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 
 using HPRO.SDIG.Storage;
 using HPRO.SDIG.AES70.Synthesis;
-using HPRO.SDIG.NativeSynthesis;
 using Schematic;
 
 namespace RALRAREX.Common

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using HPRO.SDIG.Storage;
 using HPRO.SDIG.AES70.Synthesis;
-using HPRO.SDIG.NativeSynthesis;
 using Schematic;
 
 namespace RALRAREX.Common

@@ -32,7 +32,7 @@ namespace RALRAREX.Common
         /// <summary>
         /// Replays every buffer in list order, all in the same direction.
         /// </summary>
-        static private void PerformUndo(bool undo, ushort id, Object data, Object misc)
+        static private void PerformUndo(bool undo, ushort id, object data, object misc)
         {
             List<UndoBuffer> lst = data as List<UndoBuffer>;
             foreach (UndoBuffer buf in lst)

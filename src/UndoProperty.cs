@@ -13,10 +13,10 @@ namespace RALRAREX.Common
     /// </summary>
     internal class UndoBuffer
     {
-        public Object Host;
+        public object Host;
         public String Property;
-        public Object Before;
-        public Object After;
+        public object Before;
+        public object After;
 
         public UndoBuffer()
         { }
@@ -34,7 +34,7 @@ namespace RALRAREX.Common
         /// When undo is true the Before value is written back; otherwise the After value is written
         /// again.
         /// </summary>
-        static internal void PerformUndo(bool undo, ushort id, Object data, Object misc)
+        static internal void PerformUndo(bool undo, ushort id, object data, object misc)
         {
             UndoBuffer buf = data as UndoBuffer;
             if (buf != null)
@@ -44,7 +44,7 @@ namespace RALRAREX.Common
                 if (!prop.CanWrite)
                     throw new Exception("Cannot undo property change. Property nor writable");
 
-                Object[] value = new Object[1];
+                object[] value = new object[1];
 
                 if (undo)
                     value[0] = buf.Before;
@@ -81,7 +81,7 @@ namespace RALRAREX.Common
             }
         }
 
-        static public void Store(object Host, String Property, Object Before, Object After)
+        static public void Store(object Host, String Property, object Before, object After)
         {
             if (InInvocation)
                 return;
@@ -105,7 +105,7 @@ namespace RALRAREX.Common
         /// <summary>
         /// Takes the object and property name from the grid context.
         /// </summary>
-        static public void Store(ITypeDescriptorContext context, Object Before, Object After)
+        static public void Store(ITypeDescriptorContext context, object Before, object After)
         {
             Store(context.Instance, context.PropertyDescriptor.Name, Before, After);
         }
