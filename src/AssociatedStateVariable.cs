@@ -100,10 +100,11 @@ namespace RALRAREX.Common
 
         public void DetachStateVariable()
         {
-            // Resets the address and id to zero, but the StateVariable reference and its handler
-            // stay attached.
+            // Resets the address and id to zero and lets go of the variable, which unhooks its
+            // handler.
             iqNetAddress = new IQNetAddress(0, 0, 0);
             svId = 0;
+            StateVariable = null;
             if (SvDeletedEvent != null)
             {
                 SvDeletedEvent();
