@@ -30,11 +30,14 @@ namespace RALRAREX.Common
         }
 
         /// <summary>
-        /// Replays every buffer in list order, all in the same direction.
+        /// Undo replays the buffers from the last to the first, so a property edited twice in the
+        /// group gets back the value it had before the group; redo replays them in list order.
         /// </summary>
         static private void PerformUndo(bool undo, ushort id, object data, object misc)
         {
-            List<UndoBuffer> lst = data as List<UndoBuffer>;
+            List<UndoBuffer> lst = new List<UndoBuffer>(data as List<UndoBuffer>);
+            if (undo)
+                lst.Reverse();
             foreach (UndoBuffer buf in lst)
             {
                 UndoProperty.PerformUndo(undo, id, buf, null);
@@ -44,13 +47,14 @@ namespace RALRAREX.Common
 
         static public void Finish()
         {
-            // Only the outermost Finish closes the group. It refreshes the grid if anything was
-            // recorded, then drops the instance.
+            // Only the outermost Finish closes the group. If anything was recorded it refreshes the
+            // grid and adds the group as one step to the host's undo list, then drops the instance.
             if ((--ReferenceCount) == 0)
             {
                 if (Instance.Collection.Count > 0)
                 {
                     HProApplication.PropertyGrid.Refresh();
+                    HProApplication.UndoList.Add(new UndoCallback(PerformUndo), 0, Instance.Collection, null);
                 }
                 instance = null;
             }

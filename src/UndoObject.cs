@@ -94,6 +94,7 @@ namespace RALRAREX.Common
 	
 		private void CreateUndo()
 		{
+			HProApplication.UndoList.Add(new UndoCallback(PerformUndo), 0, this, null);
 		}
 	}
 }
