@@ -15,9 +15,16 @@ namespace RALRAREX.Common.Tests
     {
         public Func<HProControlForm> MakeForm = () => new HProControlForm();
         public int FormsMade;
+        public int Attaches;
 
         public TestObject(VirtualDevice vd, uint address) : base(81, address, vd)
         {
+        }
+
+        public override void AttachSVs(bool addEventHandlers)
+        {
+            Attaches++;
+            base.AttachSVs(addEventHandlers);
         }
 
         protected override HProControlForm CreateForm()
