@@ -66,6 +66,7 @@ namespace RALRAREX.Common
 			items[0] = item;			
 			
 			theControl.StateVariableItems = items;
+			theControl.Attach();
 			theControl.Enabled = true;
 			SetControlVisibility(theControl, sv);			
 		}

@@ -155,7 +155,7 @@ namespace RALRAREX.Common.Tests
             TestObject obj = new TestObject(Host.Device(), 0x100) { Name = "Gain 1" };
             GainStateVariable gain = new GainStateVariable(obj, 0, 106);
             MuteStateVariable mute = new MuteStateVariable(obj, 1, 111) { Flags = (ushort)StateVariableFlags.Hidden };
-            GainStateVariable gain2 = new GainStateVariable(obj, 2, 106);
+            GainStateVariable gain2 = new GainStateVariable(obj, 2, 106) { Value = 25000 };
             TestPanel panel = new TestPanel(obj, 120);
             HProSpinner fader = new HProSpinner { Name = "Channel1Gain", Location = new Point(10, 20), Size = new Size(40, 100) };
             HProTextBox muteBox = new HProTextBox();
@@ -165,6 +165,7 @@ namespace RALRAREX.Common.Tests
 
             panel.Bind(fader, 0);
             Assert.Same(gain, fader.StateVariableItems[0].SV);
+            Assert.Equal("0.00 dB", fader.Text);
             Assert.True(fader.Visible);
             panel.Bind(muteBox, obj, mute);
             Assert.Same(mute, muteBox.StateVariableItems[0].SV);
@@ -177,6 +178,7 @@ namespace RALRAREX.Common.Tests
             HProSpinner copy = Assert.IsType<HProSpinner>(panel.Controls["Channel3Gain"]);
             Assert.Equal(new Point(250, 20), copy.Location);
             Assert.Same(gain2, copy.StateVariableItems[0].SV);
+            Assert.Equal("2.50 dB", copy.Text);
             Assert.Equal("Out12", panel.Clean("Out (1/2)"));
             panel.Close();
 
