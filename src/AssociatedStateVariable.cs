@@ -80,8 +80,10 @@ namespace RALRAREX.Common
             IqNetAddress = associatedSvIqNetAddress;
             SvId = associatedSvId;
             AttachStateVariable();
-            // Raised without a null check, so it throws if nothing has subscribed.
-            ConfigurationUpdatedEvent();
+            if (ConfigurationUpdatedEvent != null)
+            {
+                ConfigurationUpdatedEvent();
+            }
         }
 
         public void AttachStateVariable()

@@ -47,6 +47,8 @@ namespace RALRAREX.Common.Tests
             {
                 AssociatedStateVariable.ConfigurationUpdatedEvent -= onUpdate;
             }
+            asv.HandleConfigurationChanged(first.IQAddress, 1);
+            Assert.Same(gain, asv.StateVariable);
         }
     }
 }
