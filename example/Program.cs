@@ -28,10 +28,8 @@ namespace Example
             Mute = new MuteStateVariable(this, 1, 111);
             FilterType = new FilterTypeStateVariable(this, 2, 123);
             Delay = new DelayStateVariable(this, 3, 117);
-            AddProperty(new SoundwebProcessingObjectProperty("Channel", "Gain in dB", "Gain", Gain, this));
             AddProperty(new SoundwebProcessingObjectProperty("Channel", "Mutes the channel", "Mute", Mute, this) { Converter = new MuteStateVariable.IntervalConverter(Mute) });
             AddProperty(new SoundwebProcessingObjectProperty("Channel", "High-pass filter type", "Filter", FilterType, this) { Converter = new FilterTypeStateVariable.IntervalConverter(FilterType) });
-            AddProperty(new SoundwebProcessingObjectProperty("Channel", "Delay in ms", "Delay", Delay, this));
         }
 
         protected override HProControlForm CreateForm()
@@ -90,7 +88,12 @@ namespace Example
             main.Controls.Add(grid);
             HProApplication.PropertyGrid = grid;
             DeskTopCollection.Instance["ControlDisplayMode"] = FormTypes.HProEdit;
-            DeskTopCollection.Instance["ShowPanel"] = new DisplayPanel(proxy => proxy.Form.Show(main));
+            DeskTopCollection.Instance["ShowPanel"] = new DisplayPanel(proxy =>
+            {
+                proxy.Form.StartPosition = FormStartPosition.Manual;
+                proxy.Form.Location = new Point(main.Right, main.Top);
+                proxy.Form.Show(main);
+            });
 
             ChannelStrip strip = new ChannelStrip(vd, 0x100);
             ControlLinkManager.Instance.Add(strip);

@@ -2,6 +2,7 @@
 // ControlLinkManager that finds the objects the host made by their address.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 using HPRO.SDIG.Networking;
 using HPRO.SDIG.Storage;
@@ -14,6 +15,11 @@ namespace HPRO.SDIG.Controls
 
     public class HProControl : Control
     {
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            e.Graphics.DrawString(Text, Font, Brushes.Black, 0, 0);
+            base.OnPaint(e);
+        }
     }
 
     public class HProSVControl : HProControl
