@@ -89,7 +89,7 @@ namespace RALRAREX.Common
 			HPRO.SDIG.Storage.StateVariable sv = null;
 			
 			// Matches by reference, so inSv binds only if it is the same instance held in obj's
-			// collection.
+			// collection; otherwise the control is left as it is.
 			foreach (HPRO.SDIG.Storage.StateVariable inCollection in obj.StateVariables.Collection)
 			{
 				if ((object)inCollection == (object)inSv)
@@ -106,8 +106,8 @@ namespace RALRAREX.Common
 			
 				theControl.StateVariableItems = items;
 				theControl.Attach();
+				SetControlVisibility(theControl, sv);
 			}
-			SetControlVisibility(theControl, sv);			
 		}
 
 		protected void SetControlVisibility(HProSVControl theControl, HPRO.SDIG.Storage.StateVariable sv)

@@ -128,8 +128,9 @@ namespace RALRAREX.Common
             foreach (Control border in borderControls.Values)
             {
                 // A border rectangle outlines the control whose tab index is one higher. If no
-                // visible control has that index, this lookup throws KeyNotFoundException.
-                ctrl = controls[border.TabIndex + 1];
+                // visible control has that index, the rectangle keeps its size.
+                if (!controls.TryGetValue(border.TabIndex + 1, out ctrl))
+                    continue;
                 Size borderSize = ctrl.Size;
                 // The outline is 10 pixels larger than the control in each direction, for example
                 // 100x20 becomes 110x30.
@@ -149,13 +150,13 @@ namespace RALRAREX.Common
             }
             if (_MainWindowRules != null)
             {
-                Size wndSize = _ParentForm.Size;
-                // Only the axis that controls stack along is set to the largest far edge; the
-                // other dimension of the window keeps its size.
+                Size wndSize = _ParentForm.ClientSize;
+                // Only the axis that controls stack along is set to the largest far edge, inside
+                // the window's border and title bar; the other dimension keeps its size.
                 if (_MainWindowRules.ControlOrder == eControlOrder.Columns)
                     wndSize.Width = max;
                 else wndSize.Height = max;
-                _ParentForm.Size = wndSize;
+                _ParentForm.ClientSize = wndSize;
             }
             
             return returnValue;
@@ -246,7 +247,8 @@ namespace RALRAREX.Common
             Control ctrl;
             foreach (Control border in borderControls.Values)
             {
-                ctrl = controls[border.TabIndex + 1];
+                if (!controls.TryGetValue(border.TabIndex + 1, out ctrl))
+                    continue;
                 Size borderSize = ctrl.Size;
                 borderSize.Height += 10;
                 borderSize.Width += 10;
@@ -379,7 +381,7 @@ namespace RALRAREX.Common
            
             if (isWindow)
             {
-                mainSize = ((Form)mainContainer).Size;
+                mainSize = ((Form)mainContainer).ClientSize;
             }
             else  mainSize = ((Control)mainContainer).Size;
             
@@ -387,12 +389,11 @@ namespace RALRAREX.Common
             {
                 if (controlLine.Count > 0)
                 {
-                    // controlLine is indexed directly here, so every offset from the spacing up to
-                    // the control's height must be present as a key, or the lookup throws
-                    // KeyNotFoundException.
+                    // Offsets from the spacing up to the control's height that nothing has reached
+                    // yet are skipped.
                     for (int i = lr.ControlSpacing; i <= subCtrlSize.Height; i++)
                     {
-                        if (maxControlSize < controlLine[i]) maxControlSize = controlLine[i];
+                        if (controlLine.ContainsKey(i) && maxControlSize < controlLine[i]) maxControlSize = controlLine[i];
                     }
                 }
                 else maxControlSize = 0;
@@ -407,7 +408,7 @@ namespace RALRAREX.Common
             }
             else
             { 
-                for (int i = lr.ControlSpacing; i <= subCtrlSize.Height; i++)
+                for (int i = lr.ControlSpacing; i <= subCtrlSize.Width; i++)
                 {
                     if (controlLine.ContainsKey(i) && maxControlSize < controlLine[i]) maxControlSize = controlLine[i];
                 }
@@ -420,7 +421,7 @@ namespace RALRAREX.Common
                 curLocation.Y = (maxControlSize + lr.ControlSpacing);
             }
 
-            if (isWindow)  ((Form)mainContainer).Size = wndSize;
+            if (isWindow)  ((Form)mainContainer).ClientSize = wndSize;
             else  ((Control)mainContainer).Size = wndSize;
         }
         /// <summary>
@@ -440,9 +441,11 @@ namespace RALRAREX.Common
             // remain to the right. Otherwise the container is grown.
             if (mainSize.Width - curLocation.X - (ctrlSize.Width * 2) - (lr.ControlSpacing * 2) > 0)
             {
-                // This reads the edge stored at the first offset, which throws
-                // KeyNotFoundException if nothing has been recorded there yet.
-                curLocation.X = controlLine[lr.ControlSpacing];
+                // This reads the edge stored at the first offset; with nothing placed yet the
+                // control stays at the first column.
+                if (controlLine.Count > 0)
+                    curLocation.X = controlLine[lr.ControlSpacing];
+                else curLocation.X = lr.ControlSpacing;
                 curLocation.Y = lr.ControlSpacing;
             }
             else
@@ -507,7 +510,7 @@ namespace RALRAREX.Common
             Size mainSize;
             
             if (isWindow)
-                mainSize = ((Form)mainContainer).Size;
+                mainSize = ((Form)mainContainer).ClientSize;
             else mainSize = ((Control)mainContainer).Size;
             
             if(!_PlacedBorder)

@@ -101,6 +101,7 @@ namespace RALRAREX.Common
             this.Password.Name = "Password";
             this.Password.Size = new System.Drawing.Size(268, 20);
             this.Password.TabIndex = 2;
+            this.Password.UseSystemPasswordChar = true;
             // 
             // cb
             // 

@@ -21,7 +21,7 @@ namespace RALRAREX.Common.Tests
             if (form != null)
             {
                 form.Show();
-                form.Size = new Size(width, height);
+                form.ClientSize = new Size(width, height);
             }
             return form;
         }
@@ -45,7 +45,7 @@ namespace RALRAREX.Common.Tests
             Assert.Equal(new Point(110, 5), c[2].Location);
             Assert.Equal(new Point(110, 60), c[3].Location);
             Assert.Equal(new Point(0, 0), c[4].Location);
-            Assert.Equal(215, form.Width);
+            Assert.Equal(215, form.ClientSize.Width);
             form.Close();
         }
 
@@ -65,7 +65,7 @@ namespace RALRAREX.Common.Tests
         [Fact]
         public void CentredRowsUseTheLargestCellAndSizeBorders()
         {
-            Control[] c = { new RectangleGC { Size = new Size(10, 10) }, Box(60, 40), Box(40, 20) };
+            Control[] c = { new RectangleGC { Size = new Size(10, 10) }, Box(60, 40), Box(40, 20), new RectangleGC { Size = new Size(10, 10) } };
             HProControlForm form = Show(new HProControlForm(), 500, 300, c);
             LayoutManager lm = new LayoutManager(form);
             lm.SetMainWindowRules(eControlOrder.Rows, eControlPlacement.Centered, 2, false);
@@ -74,13 +74,14 @@ namespace RALRAREX.Common.Tests
             Assert.Equal(new Point(64, 2), c[1].Location);
             Assert.Equal(new Point(136, 12), c[2].Location);
             Assert.Equal(new Size(70, 50), c[0].Size);
+            Assert.Equal(new Size(10, 10), c[3].Size);
             form.Close();
         }
 
         [Fact]
         public void NestedContainerIsLaidOutByItsGroupRulesFirst()
         {
-            Control[] inner = { Box(50, 20), Box(50, 20) };
+            Control[] inner = { Box(50, 20), Box(50, 20), new RectangleGC { Size = new Size(10, 10) } };
             Panel panel = new Panel { Size = new Size(200, 100) };
             Show(panel, 0, 0, inner);
             Control box = Box(100, 50);
@@ -96,6 +97,27 @@ namespace RALRAREX.Common.Tests
             Assert.Equal(new Point(5, 36), box.Location);
             Assert.Equal(100, lm.MaxWindowSize.Y);
             Assert.True(lm.MaxWindowSize.X < 100000);
+            form.Close();
+        }
+
+        [Fact]
+        public void TallControlsStartOrGrowAColumn()
+        {
+            Control first = Box(50, 200);
+            HProControlForm form = Show(new HProControlForm(), 200, 100, first);
+            LayoutManager lm = new LayoutManager(form);
+            lm.SetMainWindowRules(eControlOrder.Columns, eControlPlacement.Skewed, 5, false);
+            lm.AdjustWindow();
+            Assert.Equal(new Point(5, 5), first.Location);
+            form.Close();
+
+            Control[] c = { Box(100, 20), Box(150, 200) };
+            form = Show(new HProControlForm(), 200, 100, c);
+            lm = new LayoutManager(form);
+            lm.SetMainWindowRules(eControlOrder.Columns, eControlPlacement.Skewed, 5, false);
+            lm.AdjustWindow();
+            Assert.Equal(new Point(115, 5), c[1].Location);
+            Assert.Equal(270, form.ClientSize.Width);
             form.Close();
         }
     }

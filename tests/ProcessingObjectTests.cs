@@ -171,6 +171,7 @@ namespace RALRAREX.Common.Tests
             Assert.Same(mute, muteBox.StateVariableItems[0].SV);
             Assert.Equal("Muted", muteBox.Text);
             Assert.False(muteBox.Visible);
+            panel.Bind(new HProTextBox(), obj, new GainStateVariable(new StorageObject(), 9, 106));
 
             panel.Title();
             Assert.Equal("7 - Stage - Gain 1", panel.Text);

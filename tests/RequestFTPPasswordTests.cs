@@ -11,6 +11,7 @@ namespace RALRAREX.Common.Tests
             RequestFTPPassword dialog = new RequestFTPPassword { Device = "Stage rack" };
             dialog.Show();
             Assert.Equal("Stage rack", dialog.Controls["DeviceName"].Text);
+            Assert.True(((TextBox)dialog.Controls["Password"]).UseSystemPasswordChar);
             dialog.Controls["Password"].Text = "secret";
             ((Button)dialog.Controls[button]).PerformClick();
             dialog.Close();
