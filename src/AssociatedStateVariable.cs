@@ -127,7 +127,10 @@ namespace RALRAREX.Common
 
 		public void FireConfigurationUpdatedEvent()
 		{
-			ConfigurationUpdatedEvent();
+			if (ConfigurationUpdatedEvent != null)
+			{
+				ConfigurationUpdatedEvent();
+			}
 		}
     }
 }

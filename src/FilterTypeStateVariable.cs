@@ -62,8 +62,8 @@ namespace RALRAREX.Common
         }
 
         /// <summary>
-        /// Only the display table is replaced. Min, Max, Value and DefaultValue keep what the
-        /// constructor set.
+        /// The display table is replaced and Max follows its last index. Min, Value and
+        /// DefaultValue keep what the constructor set.
         /// </summary>
         public void SwitchStrings(bool useDefault)
         {
@@ -71,6 +71,7 @@ namespace RALRAREX.Common
                 UnitStrings = _DefaultStringValues;
             else
                 UnitStrings = _24dbStringValues;
+            Max = UnitStrings.GetLength(0) - 1;
         }
 
         /// <summary>

@@ -84,6 +84,11 @@ namespace RALRAREX.Common
 			}
 			set 
 			{	
+				// As in the getter, a property with no attached state variable takes nothing.
+				if (this._AStateVariable.StateVariable == null)
+				{
+					return;
+				}
 				if (this._Converter != null)
 				{	
 					((RALRAREX.Common.SoundwebStateVariable)this._AStateVariable.StateVariable).GonnaGet = false;

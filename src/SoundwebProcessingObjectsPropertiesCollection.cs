@@ -87,7 +87,7 @@ namespace RALRAREX.Common
 			return new PropertyDescriptorCollection(newProps);
 		}
 
-		public PropertyDescriptorCollection GetProperties() { return TypeDescriptor.GetProperties(this, true); }
+		public PropertyDescriptorCollection GetProperties() { return GetProperties(null); }
 
 		/// <summary>
 		/// Every descriptor reads from its own property, so the collection itself stands in as the

@@ -278,8 +278,9 @@ namespace RALRAREX.Common
 			string result = "";
 			if (unitStrings != null)
 			{
-				// Values past the last label give an empty string; for 2 labels only 0 and 1 map.
-				if (unitStrings.Length - 1 >= dVal)
+				// Values below 0 or past the last label give an empty string; for 2 labels only 0
+				// and 1 map.
+				if ((dVal >= 0) && (unitStrings.Length - 1 >= dVal))
 				{
 					result = unitStrings[(int)dVal];
 				}

@@ -49,6 +49,7 @@ namespace RALRAREX.Common.Tests
             }
             asv.HandleConfigurationChanged(first.IQAddress, 1);
             Assert.Same(gain, asv.StateVariable);
+            asv.FireConfigurationUpdatedEvent();
         }
     }
 }

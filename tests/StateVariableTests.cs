@@ -147,9 +147,11 @@ namespace RALRAREX.Common.Tests
 
                 type.SwitchStrings(false);
                 Assert.Equal(10, t.GetStandardValues(null).Count);
-                Assert.Equal(12, type.Max);
+                type.GonnaGet = true;
+                Assert.Equal("NTM-36", t.ConvertFrom(Convert.ToInt32(type.Max)));
                 type.SwitchStrings(true);
                 Assert.Equal(13, t.GetStandardValues(null).Count);
+                Assert.Equal(12, type.Max);
             }
             finally
             {
