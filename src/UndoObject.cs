@@ -26,7 +26,7 @@ namespace RALRAREX.Common
 		private MemoryStream RedoStream = new MemoryStream();
  
 		/// <summary>
-		/// The starting state is captured at once, so the undo stream always holds the state the
+		/// The starting state is captured at once, so the first change undoes to the state the
 		/// object had when wrapped.
 		/// </summary>
 		public UndoObject(IUndoObject obj)
@@ -40,10 +40,12 @@ namespace RALRAREX.Common
 
 		public void ObjectChanged()
 		{	
-			// The current state goes into the redo stream; the undo stream keeps the state
-			// captured at construction.
+			// The current state goes into the redo stream, and the step keeps the pair of streams
+			// it was made with; the state just taken is what the next change undoes to.
 			MarkForUndo(RedoStream);
 			CreateUndo();
+			UndoStream = RedoStream;
+			RedoStream = new MemoryStream();
 		}
 
 		private static void PerformUndo(bool undo, ushort id, object data, object misc)
@@ -56,9 +58,9 @@ namespace RALRAREX.Common
 			else
 				stream = o.RedoStream;
 
-			// GetBuffer works even after the stream was closed, which MarkForUndo always does, so
-			// a fresh stream over the buffer is needed to read it back.
-			MemoryStream newStream = new MemoryStream(stream.GetBuffer());
+			// ToArray works even after the stream was closed, which MarkForUndo always does, and
+			// gives only the bytes written, so a fresh stream over them is needed to read it back.
+			MemoryStream newStream = new MemoryStream(stream.ToArray());
 			newStream.Position = 0;
 			
 			XmlTextReader reader = new XmlTextReader(newStream);
@@ -94,7 +96,7 @@ namespace RALRAREX.Common
 	
 		private void CreateUndo()
 		{
-			HProApplication.UndoList.Add(new UndoCallback(PerformUndo), 0, this, null);
+			HProApplication.UndoList.Add(new UndoCallback(PerformUndo), 0, MemberwiseClone(), null);
 		}
 	}
 }

@@ -95,6 +95,17 @@ namespace RALRAREX.Common.Tests
             {
                 UndoObject.UndoRedoEvent -= handler;
             }
+
+            // A second change is a step of its own, undone to the state after the first.
+            gain.Value = 7.0;
+            undo.ObjectChanged();
+            HProApplication.UndoList.Undo();
+            Assert.Equal(5.0, gain.Value);
+            HProApplication.UndoList.Undo();
+            Assert.Equal(0.0, gain.Value);
+            HProApplication.UndoList.Redo();
+            HProApplication.UndoList.Redo();
+            Assert.Equal(7.0, gain.Value);
         }
     }
 }
