@@ -146,7 +146,7 @@ namespace RALRAREX.Common
 			{
 				double dIN;
 				
-				dIN = Convert.ToDouble(strAES);
+				dIN = Convert.ToDouble(strAES.Replace(strPercent, ""));
 				// Percent of the control's span, rounded; for Min 0, Max 200 and "25", 0 +
 				// (25*200/100 + 0.5) gives 50.
 				lSVOUT = (int)cControl.Min + (long)((dIN * ((int)cControl.Max - (int)cControl.Min)) / 100.0 + 0.5);
@@ -264,7 +264,8 @@ namespace RALRAREX.Common
 					break;
 
 				case SVClassID.SVClassOnline:
-					lSVOUT = TO_BINARY(strOnline, strValue, dValue);
+					// "Online" is the third label, past the on-label that TO_BINARY knows.
+					lSVOUT = strValue.Contains(strOnline[2]) ? 2 : TO_BINARY(strOnline, strValue, dValue);
 					break;
 
 				case SVClassID.SVClassPan:
@@ -285,7 +286,7 @@ namespace RALRAREX.Common
 					{
 						if (strValue.Length == 1)
 						{
-							lSVOUT = 10000 - 1;
+							lSVOUT = 10000;
 						}
 						else
 						{
@@ -359,8 +360,8 @@ namespace RALRAREX.Common
 
 					str = strValue;
 
-					// "2m30", "2M30" and "2:30" all give 150 seconds. The character after the
-					// separator is dropped, so "2m 30" also works.
+					// "2m30", "2M30" and "2:30" all give 150 seconds, and so do "2m 30" and
+					// "2m 30s".
 					if (str.Contains("M") || str.Contains("m") || str.Contains(":"))
 					{
 						int i = 0;
@@ -377,7 +378,8 @@ namespace RALRAREX.Common
 						nMins = Convert.ToInt32(str.Substring(0, i));
 						str = str.Substring(i + 1);
 					}
-					nSecs = Convert.ToInt32(str);
+					// Only the digits count, so "2m", "2mins" and "2m 30s" read as they are shown.
+					nSecs = Convert.ToInt32("0" + new string(Array.FindAll(str.ToCharArray(), char.IsDigit)));
 
 					lSVOUT = nMins * 60 + nSecs;
 					break;
@@ -389,12 +391,13 @@ namespace RALRAREX.Common
 				case SVClassID.SVClassLong:
 				case SVClassID.SVClassUnsignedLong:
 				case SVClassID.SVClassFreeMemory:
-					lSVOUT = Convert.ToInt32(strValue);
+					lSVOUT = (ClassID == SVClassID.SVClassUnsignedLong) ? (int)Convert.ToUInt32(strValue) : Convert.ToInt32(strValue);
 					break;
 
 				case SVClassID.SVClassHex:
 				case SVClassID.SVClassHex8:
-					lSVOUT = (int)Convert.ToUInt32(strValue);
+					// Read as hex, with or without the 0x shown.
+					lSVOUT = (int)Convert.ToUInt32(strValue, 16);
 					break;
 
 				default:
@@ -706,7 +709,7 @@ namespace RALRAREX.Common
 					break;
 
 				case SVClassID.SVClassHex8:
-					strAES = string.Format("0x{0,8:X}", (uint)svValue);
+					strAES = string.Format("0x{0:X8}", (uint)svValue);
 					break;
 
 				case SVClassID.SVClassSignedByte:
@@ -811,9 +814,8 @@ namespace RALRAREX.Common
 
 			string strFormat;
 
-			// Builds a format such as "{0,2:F}" in which the requested places set the minimum
-			// field width. The F decimal count itself stays at the culture default.
-			strFormat = string.Format("{{0,{0}:F}}", nDecimalPlaces);
+			// Builds a format such as "{0:F2}" with the requested number of decimal places.
+			strFormat = string.Format("{{0:F{0}}}", nDecimalPlaces);
 			strAES = string.Format(strFormat, VAL);
 
 			return strAES;

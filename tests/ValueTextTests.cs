@@ -36,6 +36,13 @@ namespace RALRAREX.Common.Tests
 
             Assert.Equal(150, AESFormats.lStringToSV("2m30", SVClassID.SVClassSeconds));
             Assert.Equal("2m 30s", Text(150, SVClassID.SVClassSeconds));
+            Assert.Equal(150, AESFormats.lStringToSV("2m 30s", SVClassID.SVClassSeconds));
+            Assert.Equal(120, AESFormats.lStringToSV("2mins", SVClassID.SVClassSeconds));
+
+            Assert.Equal(26, AESFormats.lStringToSV(Text(26, SVClassID.SVClassHex), SVClassID.SVClassHex));
+            string places;
+            AESFormats.vSVToString(delay, SVClassID.SVClassDelay, false, out places, 1);
+            Assert.Equal("1500.0 ms", places);
         }
     
         [Fact]
@@ -51,6 +58,7 @@ namespace RALRAREX.Common.Tests
 
             SoundwebStateVariable percent = new SoundwebStateVariable(obj, 2, (ushort)SVClassID.SVClassPercentage) { Min = 0, Max = 200 };
             Assert.Equal(50, AESFormats.lStringToSV("25", percent));
+            Assert.Equal(50, AESFormats.lStringToSV("25%", percent));
             AESFormats.vSVToString(percent, out s, 50, false, 2);
             Assert.Equal("25%", s);
 
@@ -89,7 +97,7 @@ namespace RALRAREX.Common.Tests
             Assert.Equal("Notch", Text(AESFormats.lStringToSV("notch", SVClassID.SVClassNotch), SVClassID.SVClassNotch));
             Assert.Equal(1, AESFormats.lStringToSV("On", SVClassID.SVClassSwitch));
             Assert.Equal(0, AESFormats.lStringToSV("Off", SVClassID.SVClassSwitch));
-            Assert.Equal(9999, AESFormats.lStringToSV("R", SVClassID.SVClassPan));
+            Assert.Equal(10000, AESFormats.lStringToSV("R", SVClassID.SVClassPan));
             AESFormats.vSVToString(5000, SVClassID.SVClassPan, true, out s, -1);
             Assert.Equal("C", s);
             AESFormats.vSVToString(90, SVClassID.SVClassSeconds, true, out s, -1);
