@@ -26,6 +26,13 @@ namespace RALRAREX.Common.Tests
             return form;
         }
 
+        static void LayOut(HProControlForm form, eControlOrder order, eControlPlacement placement, int spacing, bool tie)
+        {
+            LayoutManager lm = new LayoutManager(form);
+            lm.SetMainWindowRules(order, placement, spacing, tie);
+            lm.AdjustWindow();
+        }
+
         static Control Box(int width, int height)
         {
             return new HProControl { Size = new Size(width, height) };
@@ -37,9 +44,7 @@ namespace RALRAREX.Common.Tests
             Control[] c = { Box(100, 50), Box(100, 50), Box(100, 50), Box(100, 50), Box(30, 30) };
             c[4].Visible = false;
             HProControlForm form = Show(new HProControlForm(), 400, 130, c);
-            LayoutManager lm = new LayoutManager(form);
-            lm.SetMainWindowRules(eControlOrder.Columns, eControlPlacement.Skewed, 5, false);
-            lm.AdjustWindow();
+            LayOut(form, eControlOrder.Columns, eControlPlacement.Skewed, 5, false);
             Assert.Equal(new Point(5, 5), c[0].Location);
             Assert.Equal(new Point(5, 60), c[1].Location);
             Assert.Equal(new Point(110, 5), c[2].Location);
@@ -54,9 +59,7 @@ namespace RALRAREX.Common.Tests
         {
             Control[] c = { Box(100, 50), new HProLabel { Size = new Size(100, 20) }, Box(100, 50) };
             HProControlForm form = Show(new HProControlForm(), 400, 130, c);
-            LayoutManager lm = new LayoutManager(form);
-            lm.SetMainWindowRules(eControlOrder.Columns, eControlPlacement.Skewed, 5, true);
-            lm.AdjustWindow();
+            LayOut(form, eControlOrder.Columns, eControlPlacement.Skewed, 5, true);
             Assert.Equal(new Point(110, 5), c[1].Location);
             Assert.Equal(new Point(110, 30), c[2].Location);
             form.Close();
@@ -67,9 +70,7 @@ namespace RALRAREX.Common.Tests
         {
             Control[] c = { new RectangleGC { Size = new Size(10, 10) }, Box(60, 40), Box(40, 20), new RectangleGC { Size = new Size(10, 10) } };
             HProControlForm form = Show(new HProControlForm(), 500, 300, c);
-            LayoutManager lm = new LayoutManager(form);
-            lm.SetMainWindowRules(eControlOrder.Rows, eControlPlacement.Centered, 2, false);
-            lm.AdjustWindow();
+            LayOut(form, eControlOrder.Rows, eControlPlacement.Centered, 2, false);
             Assert.Equal(new Point(27, 17), c[0].Location);
             Assert.Equal(new Point(64, 2), c[1].Location);
             Assert.Equal(new Point(136, 12), c[2].Location);
@@ -105,17 +106,13 @@ namespace RALRAREX.Common.Tests
         {
             Control first = Box(50, 200);
             HProControlForm form = Show(new HProControlForm(), 200, 100, first);
-            LayoutManager lm = new LayoutManager(form);
-            lm.SetMainWindowRules(eControlOrder.Columns, eControlPlacement.Skewed, 5, false);
-            lm.AdjustWindow();
+            LayOut(form, eControlOrder.Columns, eControlPlacement.Skewed, 5, false);
             Assert.Equal(new Point(5, 5), first.Location);
             form.Close();
 
             Control[] c = { Box(100, 20), Box(150, 200) };
             form = Show(new HProControlForm(), 200, 100, c);
-            lm = new LayoutManager(form);
-            lm.SetMainWindowRules(eControlOrder.Columns, eControlPlacement.Skewed, 5, false);
-            lm.AdjustWindow();
+            LayOut(form, eControlOrder.Columns, eControlPlacement.Skewed, 5, false);
             Assert.Equal(new Point(115, 5), c[1].Location);
             Assert.Equal(270, form.ClientSize.Width);
             form.Close();
