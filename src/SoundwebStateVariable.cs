@@ -99,70 +99,70 @@ namespace RALRAREX.Common
 			Max = Int32.MaxValue;
 			_Group = "";
 
-			// For classes 111 to 116 the labels are indexed by value: 0 gives the first label and
+			// For the two-state classes the labels are indexed by value: 0 gives the first label and
 			// 1 the second.
-			switch(classID)
+			switch((SVClassID)classID)
 			{
-				case 111:
+				case SVClassID.SVClassMute:
 				{
 					this.UnitStrings = new string[] {"Unmuted", "Muted"};
 				}
 					break;
-				case 112:
+				case SVClassID.SVClassPolarity:
 				{
 					this.UnitStrings = new string[] {"Normal", "Inverted"};
 				}
 					break;
-				case 113:
+				case SVClassID.SVClassSwitch:
 				{
 					this.UnitStrings = new string[] {"Off", "On"};
 				}
 					break;				
-				case 114:
+				case SVClassID.SVClassGate:
 				{
 					this.UnitStrings = new string[] {"Closed", "Open"};
 				}
 					break;
-				case 116:
+				case SVClassID.SVClassYesNo:
 				{
 					this.UnitStrings = new string[] {"No", "Yes"};
 				}
 					break;
-				case 121:
+				case SVClassID.SVClassFrequency:
 				{
 					this.UnitType = eSvUnits.dB;
 				}
 					break;
-				case 106:
-				case 107:
-				case 108:
-				case 109:
-				case 110:
-				case 126:
-				case 133:
-				case 138:
+				case SVClassID.SVClassGain:
+				case SVClassID.SVClassDecibels:
+				case SVClassID.SVClassFixedPointDecibels:
+				case SVClassID.SVClassDecibelsOut:
+				case SVClassID.SVClassLevel:
+				case SVClassID.SVClassNotch:
+				case SVClassID.SVClassMatrixGain:
+				case SVClassID.SVClassCardInputGain:
 				{
 					this.UnitType = eSvUnits.dB;
 				}
 					break;
-				case 117:
-				case 131:
-				case 900:
+				case SVClassID.SVClassDelay:
+				case SVClassID.SVClassSpeed:
+				case SVClassID.SVClassSeconds:
 				{
 					this.UnitType = eSvUnits.milliseconds;
 				}
 					break;
-				case 118:
+				case SVClassID.SVClassCompressorThreshold:
 				{
 					this.UnitType = eSvUnits.Hertz;
 				}
 					break;
-				case 125:
+				case SVClassID.SVClassFilterWidth:
 				{
 					this.UnitType = eSvUnits.frequencyFactor;
 				}
 					break;
-				case 915:
+				case SVClassID.SVClassTemperature:
 				{
 					this.UnitType = eSvUnits.tempertureF;
 				}
@@ -288,8 +288,9 @@ namespace RALRAREX.Common
 			else
 			{
 				long lVal = (long)dVal;
-				// For class 137, values above Int32.MaxValue are lowered by one before formatting.
-				if ((ClassID == 137)&& (lVal > 2147483647))
+				// For the real-time clock, values above Int32.MaxValue are lowered by one before
+				// formatting.
+				if ((ClassID == (int)SVClassID.SVClassRealTimeClock)&& (lVal > Int32.MaxValue))
 				{
 					lVal -=1;
 				}
@@ -300,7 +301,7 @@ namespace RALRAREX.Common
 
 		public override StringData[] GetList()
 		{
-			if (ClassID == 128)
+			if (ClassID == (int)SVClassID.SVClassSource)
 			{
 				int min = Convert.ToInt32(Min);
 				int max = Convert.ToInt32(Max);
@@ -310,7 +311,7 @@ namespace RALRAREX.Common
 				int index = 0;
 				for (int i = min; i <= max; i++)
 				{
-					string val = ValueToUnitStringAttributed((double)i, UnitType, UnitStringFormat, true);
+					string val = ValueToUnitStringAttributed(i, UnitType, UnitStringFormat, true);
 					string descr = val;
 					arr[index++] = 
 						new StringData(val, descr);
@@ -451,7 +452,7 @@ namespace RALRAREX.Common
 			get { return base.Value;}
 			set 
 			{
-                if (ClassID == 911)
+                if (ClassID == (int)SVClassID.SVClassCM1FreeCycles)
                 {
                     // Flip value
                     object newVal = Convert.ToInt64(Min) + (Convert.ToInt64(Max) - Convert.ToInt64(value));
