@@ -130,7 +130,7 @@ namespace RALRAREX.Common
 						if (similarity > max_similarity)
 						{
 							max_similarity = similarity;
-							max_index = (int)lSVOUT;
+							max_index = lSVOUT;
 						}
 					}
 				}
@@ -169,7 +169,6 @@ namespace RALRAREX.Common
 
 			// Most formats benefit from the numeric part being extracted
 			string strTemp = strValue.ToLower();
-			string strNumber = "";
 			double dValue = 0.0;
 
 			// Words that stand for infinity, out or notch, and dotted IP addresses, skip the digit
@@ -286,7 +285,7 @@ namespace RALRAREX.Common
 					{
 						if (strValue.Length == 1)
 						{
-							lSVOUT = 10000;
+							lSVOUT = DEFAULT_MULTIPLIER;
 						}
 						else
 						{
@@ -295,7 +294,7 @@ namespace RALRAREX.Common
 					}
 					else
 					{
-						lSVOUT = 5000;
+						lSVOUT = DEFAULT_MULTIPLIER / 2;
 					}
 					break;
 
@@ -487,18 +486,19 @@ namespace RALRAREX.Common
 					double dFrequency;
 					dFrequency = IQNETFormats.dSVToDouble(svValue, ClassID);
 					// Frequency always uses automatic places and ignores the caller's setting.
-					// 12500 shows as "12.5k", while values below 100 Hz keep one decimal.
+					// The number after the comma is a field width, and F shows two decimals, so 12500
+					// shows as "12.50k".
 					nDecimalPlaces = DP_AUTO;
 
-					if (dFrequency >= (double)1000)
+					if (dFrequency >= 1000)
 					{
-						if (dFrequency >= (double)10000)
+						if (dFrequency >= 10000)
 						{
-							strAES = FORMAT_VALUE("{0,1:F}", dFrequency / (double)1000, nDecimalPlaces);
+							strAES = FORMAT_VALUE("{0,1:F}", dFrequency / 1000, nDecimalPlaces);
 						}
 						else
 						{
-							strAES = FORMAT_VALUE("{0,2:F}", dFrequency / (double)1000, nDecimalPlaces);
+							strAES = FORMAT_VALUE("{0,2:F}", dFrequency / 1000, nDecimalPlaces);
 						}
 						if (bShort)
 						{
@@ -511,7 +511,7 @@ namespace RALRAREX.Common
 					}
 					else
 					{
-						if (dFrequency >= (double)100)
+						if (dFrequency >= 100)
 						{
 							strAES = FORMAT_VALUE("{0,0:F}", dFrequency, nDecimalPlaces);
 						}
@@ -571,7 +571,7 @@ namespace RALRAREX.Common
 				case SVClassID.SVClassPan:
 					// 5000 is centre. Offsets are percent of one side, so raw 2500 (0.25) shows as
 					// "50.00L".
-					if (svValue == 10000 / 2)
+					if (svValue == DEFAULT_MULTIPLIER / 2)
 					{
 						if (bShort)
 						{
@@ -582,7 +582,7 @@ namespace RALRAREX.Common
 							strAES = "Centre";
 						}
 					}
-					else if (svValue < 10000 / 2)
+					else if (svValue < DEFAULT_MULTIPLIER / 2)
 					{
 						if (bShort && (svValue == 0))
 						{
@@ -596,7 +596,7 @@ namespace RALRAREX.Common
 					}
 					else
 					{
-						if (bShort && (svValue == 10000))
+						if (bShort && (svValue == DEFAULT_MULTIPLIER))
 						{
 							strAES = "R";
 						}
@@ -627,7 +627,7 @@ namespace RALRAREX.Common
 					// "50.00 µs".
 					if (dSpeed < 0.1)
 					{
-						dSpeed *= (double)1000.0;
+						dSpeed *= 1000.0;
 						strAES = FORMAT_VALUE("{0,2:F}", dSpeed, nDecimalPlaces);
 						strAES = strAES + strus;
 					}
@@ -724,16 +724,16 @@ namespace RALRAREX.Common
 					break;
 
 				case SVClassID.SVClassRealTimeClock:
-					long lMicrosecsSinceLinuxEpoch;
+					long lTicksSinceLinuxEpoch;
 					DateTime DATETIME_LINUX_EPOCH;
 					DateTime convertedDateTimeUTC;
 					DateTime convertedDateTimeLocal;
 
 					// Whole seconds times 10,000,000 ticks per second, added to 1970-01-01 and
 					// then shown in local time.
-					lMicrosecsSinceLinuxEpoch = svValue * 10000000;
+					lTicksSinceLinuxEpoch = svValue * TimeSpan.TicksPerSecond;
 					DATETIME_LINUX_EPOCH = new DateTime(1970, 1, 1);
-					convertedDateTimeUTC = DATETIME_LINUX_EPOCH.AddTicks(lMicrosecsSinceLinuxEpoch);
+					convertedDateTimeUTC = DATETIME_LINUX_EPOCH.AddTicks(lTicksSinceLinuxEpoch);
 					convertedDateTimeLocal = convertedDateTimeUTC.ToLocalTime();
 					strAES = convertedDateTimeLocal.ToString("F");
 					break;
@@ -850,8 +850,8 @@ namespace RALRAREX.Common
 		{
 			string strOUT;
 
-			double lDouble = IQNETFormats.dSVToDouble(svValue, ClassID);
-			strOUT = FORMAT_VALUE("{0,2:F}", lDouble * MUL, nDecimalPlaces);
+			double dValue = IQNETFormats.dSVToDouble(svValue, ClassID);
+			strOUT = FORMAT_VALUE("{0,2:F}", dValue * MUL, nDecimalPlaces);
 			if (!bShort)
 			{
 				strOUT = strOUT + strAES + EXT;
@@ -1020,8 +1020,8 @@ namespace RALRAREX.Common
 
 		private static int TO_BINARY(string[] str, string strValue, double dValue)
 		{
-			// Matching the on-label wins, and so does any nonzero number; "Unmuted" contains
-			// "Muted", so it reads as on.
+			// Matching the on-label wins, and so does any nonzero number; the match is
+			// case-sensitive, so "Unmuted" does not contain "Muted" and reads as off.
 			if (strValue.Contains(Convert.ToString(str[VALUE_ON])) || (dValue != 0.0))
 			{
 				return VALUE_ON;
