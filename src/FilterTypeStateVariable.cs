@@ -101,9 +101,7 @@ namespace RALRAREX.Common
             {
                 // UnitStrings is read at call time, so the list follows the latest SwitchStrings
                 // call.
-                return new StandardValuesCollection(
-                ((FilterTypeStateVariable)_Parent).UnitStrings
-                );
+                return new StandardValuesCollection(_Parent.UnitStrings);
             }
 
             public override object ConvertFrom(
@@ -131,43 +129,43 @@ namespace RALRAREX.Common
                         switch (str)
                         {
                             case "Out":
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.Out)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.Out)];
                                 break;
                             case "6 But":
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.But6)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.But6)];
                                 break;
                             case "12 But":
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.But12)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.But12)];
                                 break;
                             case "12 Bess":
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.Bess12)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.Bess12)];
                                 break;
                             case "12 L-R":
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.LR12)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.LR12)];
                                 break;
                             case "18 But":
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.But18)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.But18)];
                                 break;
                             case "24 But":
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.But24)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.But24)];
                                 break;
                             case "24 Bess":
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.Bess24)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.Bess24)];
                                 break;
                             case "24 L-R":
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.LR24)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.LR24)];
                                 break;
                             case "NTM-36":
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.NTM36)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.NTM36)];
                                 break;
                             case "48 But":
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.But48)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.But48)];
                                 break;
                             case "48 L-R":
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.LR48)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.LR48)];
                                 break;
                             case "NTM-52":
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.NTM52)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.NTM52)];
                                 break;
 
                             // An unknown string leaves ret null.
@@ -182,43 +180,43 @@ namespace RALRAREX.Common
                         switch ((Int32)value)
                         {
                             case 0:
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.Out)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.Out)];
                                 break;
                             case 1:
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.But6)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.But6)];
                                 break;
                             case 2:
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.But12)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.But12)];
                                 break;
                             case 3:
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.Bess12)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.Bess12)];
                                 break;
                             case 4:
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.LR12)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.LR12)];
                                 break;
                             case 5:
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.But18)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.But18)];
                                 break;
                             case 6:
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.But24)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.But24)];
                                 break;
                             case 7:
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.Bess24)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.Bess24)];
                                 break;
                             case 8:
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.LR24)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.LR24)];
                                 break;
                             case 9:
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.NTM36)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.NTM36)];
                                 break;
                             case 10:
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.But48)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.But48)];
                                 break;
                             case 11:
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.LR48)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.LR48)];
                                 break;
                             case 12:
-                                ret = ((FilterTypeStateVariable)_Parent).UnitStrings[(int)(FilterTypeIntervalEnum.NTM52)];
+                                ret = _Parent.UnitStrings[(int)(FilterTypeIntervalEnum.NTM52)];
                                 break;
                             // Indexes outside 0 to 12 leave ret null.
                             default:

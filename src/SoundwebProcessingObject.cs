@@ -132,7 +132,7 @@ namespace RALRAREX.Common
 
 		public SoundwebProcessingObjectProperty this[int index]
 		{
-			get	{ return (SoundwebProcessingObjectProperty)_Properties[index]; }
+			get	{ return _Properties[index]; }
 			set	{ _Properties[index] = value; }
 		}
 	}

@@ -63,7 +63,7 @@ namespace RALRAREX.Common
                 {
                     return null;
                 }
-                if (((RALRAREX.Common.SoundwebStateVariable)this._Property.StateVariable) == null)
+                if (this._Property.StateVariable == null)
                 {
                     return null;
                 }
