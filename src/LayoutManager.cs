@@ -212,9 +212,6 @@ namespace RALRAREX.Common
             Dictionary<int, int> controlLine = new Dictionary<int, int>();
             Point maxGrid = new Point();
 
-            controls.Clear();
-            controlLine.Clear();
-            borderControls.Clear();
             GetControlInfo(mainContainer, false, ref controls, ref borderControls, ref maxGrid);
 
             Point curLocation = new Point();
@@ -228,7 +225,6 @@ namespace RALRAREX.Common
                 Control subCtrl = controls[tabIndex];
                 // A container with no visible controls never enters this loop, so lr stays null
                 // and the container is not resized.
-                lr = new LayoutRules();
                 // Rules are looked up by the child's own tab index, then by the container's tab
                 // index, and finally fall back to the window rules.
                 lr = GetControlRules(tabIndex, mainContainer.TabIndex);
@@ -325,10 +321,9 @@ namespace RALRAREX.Common
                 // Hidden controls are neither placed nor counted toward the grid cell size.
                 if (c.Visible)
                 {
+                    // A second control with a tab index already taken is left out.
                     if (!controls.ContainsKey(c.TabIndex))
                         controls.Add(c.TabIndex, c);
-                    else 
-                        string.Format("Attempt to add a duplicate item in the layout manager ({0})", c.TabIndex);
 
                     //recurseively set child containers rules
                     if (c.Controls.Count > 0 && IsValidContainerControl(c))
@@ -341,7 +336,7 @@ namespace RALRAREX.Common
                     //get max size of controls
                     if (c.Width > maxGrid.X) maxGrid.X = c.Width;
                     // maxGrid is the largest width and the largest height taken separately, and it
-                    // becomes the cell size for Grid placement.
+                    // becomes the cell size for Centered placement.
                     if (c.Height > maxGrid.Y) maxGrid.Y = c.Height;
                 }
             }
@@ -627,9 +622,9 @@ namespace RALRAREX.Common
                 } 
                 subCtrl.Location = curLocation;
             }
-            else  // eControlPlacement.Grid
+            else  // eControlPlacement.Centered
             {
-                // In Grid placement, the control is centred in a cell the size of maxGrid. For
+                // In Centered placement, the control is centred in a cell the size of maxGrid. For
                 // example, a 60x20 control in a 100x30 cell is offset by (20,5).
                 Point ctrlLocation = new Point(curLocation.X + (maxGrid.X - subCtrl.Size.Width) / 2,
                                                curLocation.Y + (maxGrid.Y - subCtrl.Size.Height) / 2);
